@@ -13,6 +13,8 @@ using Android.Util;
 using Android.Animation;
 using Android.Views;
 using Android.Widget;
+using ProgressBar = Android.Widget.ProgressBar;
+using RelativeLayout = Android.Widget.RelativeLayout;
 
 namespace BriviRix.Droid
 {
@@ -20,7 +22,7 @@ namespace BriviRix.Droid
     /// NoHistory drops this activity from the back stack, so pressing back from MainActivity does
     /// not return to the splash screen.
     /// </summary>
-    [Activity(Label = "Solmemex Health", Icon = "@drawable/icon", Theme = "@style/splashscreen", MainLauncher = false,
+    [Activity(Label = "Solmemex Health", Icon = "@drawable/icon", Theme = "@style/splashscreen", MainLauncher = true,
               NoHistory = true)]
     public class SplashScreen : AndroidX.AppCompat.App.AppCompatActivity
     {

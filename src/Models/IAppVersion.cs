@@ -1,0 +1,8 @@
+namespace BriviRix.Models
+{
+    public interface IAppVersion
+    {
+        string GetVersion();
+        int GetBuild();
+    }
+}

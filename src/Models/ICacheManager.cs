@@ -1,0 +1,7 @@
+namespace BriviRix.Models
+{
+    public interface ICacheManager
+    {
+        void Clear();
+    }
+}

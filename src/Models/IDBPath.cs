@@ -1,0 +1,7 @@
+namespace BriviRix.Models
+{
+    public interface IDBPath
+    {
+        string GetPlatformDBPath();
+    }
+}
