@@ -58,7 +58,7 @@ namespace Tests
             context.StartService(intent);
             Assert.Equal(new[] { "T1" }, asked);
 
-            // After the reading, a recreated service scans again and has not subscribed twice.
+            // After the reading, a recreated service scans again; one pairing still gives one reading asked.
             Send("DeviceReading", "T1");
             Send("DevicePairing", "T2");
             Assert.Equal(StartCommandResult.Sticky, new DeviceBackgroundService().OnStartCommand(intent, 0, 0));
