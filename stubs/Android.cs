@@ -198,9 +198,10 @@ namespace Android.Graphics
     public readonly record struct Color(int R, int G, int B, int A = 255) { public static Color Orange => new Color(255, 165, 0); }
     public class PorterDuff { public enum Mode { SrcIn } }
 
-    public class Bitmap
+    public class Bitmap : IDisposable
     {
         internal SKBitmap Pixels;
+        public void Dispose() => Pixels?.Dispose();
         public enum CompressFormat { Jpeg }
 
         public bool Compress(CompressFormat format, int quality, Stream stream) =>

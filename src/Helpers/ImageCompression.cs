@@ -22,7 +22,7 @@ namespace BriviRix.Droid.Helpers
         public byte[] GetResizedImage(byte[] imageData, int compressionPercentage)
         {
             // DecodeByteArray returns null for undecodable data, which makes the next call throw.
-            Bitmap bitmap = BitmapFactory.DecodeByteArray(imageData, 0, imageData.Length);
+            using (Bitmap bitmap = BitmapFactory.DecodeByteArray(imageData, 0, imageData.Length))
             using (MemoryStream stream = new MemoryStream())
             {
                 // compressionPercentage is the JPEG quality from 0 to 100, so lower values give
