@@ -26,10 +26,8 @@ namespace BriviRix.Droid.Helpers
         /// </summary>
         public string GetPlatformDBPath()
         {
-            string path;
-            string folderName;
-            folderName = "solmemex";
-            path = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), folderName); 
+            string folderName = "solmemex";
+            string path = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), folderName);
             // Creates the folder on first call so the database library can open the file; later
             // calls find it already there.
             if (!Directory.Exists(path))
